@@ -6,6 +6,8 @@ using UnityEngine;
 public static class Program
 {
     public static GameObject camera, player, field;
+    static bool quit;
+    static int frame;
 
     // a fresh scene: the camera, the player with its nav field, and a planet for each "x,y,r"
     public static void Build(params string[] planets)
@@ -54,26 +56,30 @@ public static class Program
         Physics2D.Simulate(Time.deltaTime);
     }
 
-    // each input line "KEYS FRAMES" holds KEYS for FRAMES frames, then prints the state
+    // holds KEYS for FRAMES frames, from a line "KEYS FRAMES"
+    public static void Run(string line)
+    {
+        string[] input = line.Split(' ');
+        Input.heldKeys.Clear();
+        if (input[0] != "none")
+        {
+            Input.heldKeys.UnionWith(input[0].Split('+'));
+        }
+        for (int i = int.Parse(input[1]); i > 0 && !quit; i--, frame++)
+        {
+            Frame();
+        }
+    }
+
+    // runs each input line, then prints the state
     public static void Main(string[] args)
     {
         Build(args);
-        bool quit = false;
         Application.quitting += () => quit = true;
-        int frame = 0;
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
-            string[] input = line.Split(' ');
-            Input.heldKeys.Clear();
-            if (input[0] != "none")
-            {
-                Input.heldKeys.UnionWith(input[0].Split('+'));
-            }
-            for (int i = int.Parse(input[1]); i > 0 && !quit; i--, frame++)
-            {
-                Frame();
-            }
+            Run(line);
             PlayerMove move = player.GetComponent<PlayerMove>();
             GravityEffect gravity = field.GetComponent<GravityEffect>();
             Console.WriteLine($"frame {frame} position {(Vector2)player.transform.position} angle {player.transform.eulerAngles.z:F1} speed {move.velocity.magnitude:F2}"
