@@ -58,6 +58,10 @@ public class JobTests
     public void LandsOnPlanetAndJumpsOffWithFiftyTimesThrust()
     {
         Program.Build("0,-3,2");
+        GameObject.FindGameObjectWithTag("Landable Body").tag = "Untagged";
+        Program.Run("none 120");
+        Assert.False(Move.Landed); // resting on ground that is not landable
+        Program.Build("0,-3,2");
         Program.Run("none 120");
         Assert.True(Move.Landed);
         Assert.Equal(-0.08f, Body.centerOfMass.y);

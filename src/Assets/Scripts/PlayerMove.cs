@@ -70,9 +70,9 @@ public class PlayerMove : MonoBehaviour
 
     void OnCollisionStay2D(Collision2D collision) //is the player in contact with a landable body
     {
-        Landed = true;
         if (collision.transform.tag == "Landable Body")
         {
+            Landed = true;
             Vector2 COM = gameObject.GetComponent<Rigidbody2D>().centerOfMass;
             COM.y = -0.08f; //Changing the COM so that the player lands with it's feet where you want it to land instead of butt first.
             gameObject.GetComponent<Rigidbody2D>().centerOfMass = COM;
