@@ -35,36 +35,36 @@ public class CameraControl : MonoBehaviour
             Camera.main.orthographicSize = straySize;
         }
         else{
-            Vector2 topLeft = BottomLeft(trackCount);
-            Vector2 bottomRight = TopRight(trackCount);
-            float blX = Camera.main.WorldToViewportPoint(topLeft).x;
-            float blY = Camera.main.WorldToViewportPoint(topLeft).y; //distance to corners of viewport
-            float trX = 1f - Camera.main.WorldToViewportPoint(bottomRight).x;
-            float trY = 1f - Camera.main.WorldToViewportPoint(bottomRight).y; //distance to corners of viewport from opp direction
+            Vector2 bottomLeft = BottomLeft(trackCount);
+            Vector2 topRight = TopRight(trackCount);
+            float blX = Camera.main.WorldToViewportPoint(bottomLeft).x;
+            float blY = Camera.main.WorldToViewportPoint(bottomLeft).y; //distance to corners of viewport
+            float trX = 1f - Camera.main.WorldToViewportPoint(topRight).x;
+            float trY = 1f - Camera.main.WorldToViewportPoint(topRight).y; //distance to corners of viewport from opp direction
 
-            Vector3 midPoint = new Vector3((topLeft.x + bottomRight.x) / 2f, (topLeft.y + bottomRight.y) / 2f, 0f); //midPoint of the camera view
+            Vector3 midPoint = new Vector3((bottomLeft.x + topRight.x) / 2f, (bottomLeft.y + topRight.y) / 2f, 0f); //midPoint of the camera view
             //The following stuff is a classic illustration of how fucking ugly this looks in code but a simple math trick lets us decide if the camera has to zoom in or out
 
             downChange = Mathf.Min(new float[] { blX, blY, trX, trY });
-            float christy = Camera.main.orthographicSize; //Lol that's not my sister's name but this damn camera vision size
+            float size = Camera.main.orthographicSize; //camera vision size
             if (blX > 0 || blY > 0 || trX > 0 || trY > 0)
             {
-                christy -= downChange;
+                size -= downChange;
             }
             else if (blX < 0 || trX < 0 || blY < 0 || trY < 0)
             {
-                christy -= downChange;
+                size -= downChange;
             }
 
-            if (christy < minSize)
+            if (size < minSize)
             {
-                christy = minSize; //Horsey boost of lipit to minSize coz the bodies blend into each other
+                size = minSize; //Horsey boost of lipit to minSize coz the bodies blend into each other
             }
-            else if (christy > maxSize)
+            else if (size > maxSize)
             {
-                christy = maxSize; //Horsey boost of lipit to maxSize coz don't wanna interfere with the windows for a very big distance
+                size = maxSize; //Horsey boost of lipit to maxSize coz don't wanna interfere with the windows for a very big distance
             }
-            Camera.main.orthographicSize = christy;
+            Camera.main.orthographicSize = size;
             distanceToPlayer = player.transform.position - midPoint; //distance to the player which we calculated earlier always;
             adjustedMidPoint = midPoint + distanceToPlayer * playeroffset; //Adjusting it to ourskewed midPoint so that the guy stays in view à la Mario Bother's and the timer doesn't get trimmed off
             transform.position = adjustedMidPoint - 10 * transform.forward;
