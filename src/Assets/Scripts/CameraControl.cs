@@ -45,7 +45,7 @@ public class CameraControl : MonoBehaviour
             Vector3 midPoint = new Vector3((bottomLeft.x + topRight.x) / 2f, (bottomLeft.y + topRight.y) / 2f, 0f); //midPoint of the camera view
             //The following stuff is a classic illustration of how fucking ugly this looks in code but a simple math trick lets us decide if the camera has to zoom in or out
 
-            downChange = Mathf.Min(new float[] { blX, blY, trX, trY });
+            downChange = Mathf.Min(blX, blY, trX, trY);
             float size = Camera.main.orthographicSize; //camera vision size
             if (blX > 0 || blY > 0 || trX > 0 || trY > 0)
             {
